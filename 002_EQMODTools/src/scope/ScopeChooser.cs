@@ -1,0 +1,22 @@
+using System;
+
+namespace EQMODTools.scope
+{
+	public class ScopeChooser : AscomWrapper
+	{
+		/// <summary>
+		/// Late-bound ASCOM chooser, limited to telescope drivers.
+		/// </summary>
+		public ScopeChooser() : base() {
+			this.setType("DriverHelper.Chooser");
+			this.setProperty("DeviceType",new object[]{"Telescope"});
+		}
+		/// <summary>
+		/// Shows the chooser with defaultId preselected and returns the chosen driver id.
+		/// </summary>
+		public string choose(string defaultId) {
+			String chosen = (String)this.invokeMethod("Choose",new object[] { defaultId } );
+			return chosen;
+		}
+	}
+}
