@@ -6,7 +6,6 @@ using System.Threading;
 
 using EQMODTools.math;
 using EQMODTools.scope;
-using EQMODTools.utils;
 using EQMODTools.video;	
 
 namespace PERecorder.nogui
@@ -152,7 +151,7 @@ namespace PERecorder.nogui
 		Double correction_speed(TabulatedFunction pecCurve, Double motor) {
 			Double slope = pecCurve.slope(motor);
 			if (!fTimeMode) {
-				slope *= MOTOR_PER_PERIOD / fPeriod;
+				slope *= (double)MOTOR_PER_PERIOD / fPeriod;
 			}
 			// negative because the change in position is +, but move with a - correction
 			return (-slope);
@@ -165,14 +164,13 @@ namespace PERecorder.nogui
 			List<Double> pPE = new List<Double>();
 			
 			StreamReader sr = new StreamReader(fPECFile);
-			// First line: start date
+			// First line: start date, after the start-time prefix
 			String tLine = sr.ReadLine();
-			// The first line of the file must be a date, or parsing throws before any data is
-			// read.
-			fStart =DateTime.Parse(tLine);
+			fStart =DateTime.Parse(tLine.Substring(PERecord.START_TIME_PREFIX.Length));
 			while (!sr.EndOfStream) {
 				tLine = sr.ReadLine();
-				if (!tLine.StartsWith("#")) {
+				// Comments and the worm-period line carry no data.
+				if (!tLine.StartsWith("#") && !tLine.StartsWith(PERecord.WORM_PERIOD_PREFIX)) {
 					// Each data line needs at least three space-separated numbers: time, motor
 					// position, and PE.
 					String[] values = tLine.Split(' ');

@@ -32,10 +32,6 @@ namespace EQMODTools.Astro
 			init(d);
 		}
 		
-		/// <summary>
-		/// fHour is set after compute_julian here, so fT0 sees the previous fHour (zero on a new
-		/// object).
-		/// </summary>
 		public Date(int year, int month, double day)
 		{
 			init(year,month,day);
@@ -70,8 +66,8 @@ namespace EQMODTools.Astro
 		
 		protected void init(int year, int month, double day)
 		{
-			compute_julian(year, month, day);
 			fHour = (day - Math.Floor(day)) * 24;
+			compute_julian(year, month, day);
 		}
 		
 		
@@ -135,7 +131,7 @@ namespace EQMODTools.Astro
 			Angle tsmg = TSMG();
 			
 			// Longitude is subtracted, so east longitudes must be negative in Position.
-			Angle tsml = tsmg -  p.Longitude();
+			Angle tsml = tsmg -  new Angle(UniteAngulaire.AscensionDroite, p.Longitude().HourValue());
 			return tsml;
 		}
 		

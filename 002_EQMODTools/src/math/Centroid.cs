@@ -41,6 +41,22 @@ namespace EQMODTools.math
 		{
 			m_MinBoxSize = size;
 		}
+		/// <summary>
+		/// Summed RGB of a pixel, less that of the dark when one is given, never below zero.
+		/// </summary>
+		static int pixelValue(Bitmap bitmap,Bitmap dark,int i,int j)
+		{
+			Color c=bitmap.GetPixel(i,j);
+			int value = c.R+c.G+c.B;
+			if( dark != null)
+			{
+				Color cdark=dark.GetPixel(i,j);
+				value -= cdark.R+cdark.G+cdark.B;
+				if( value <= 0 )
+					value = 0;
+			}
+			return value;
+		}
 		public void computeCentroid(long timeStamp,Bitmap bitmap,Bitmap dark)
 		{
 			int minX=0;
@@ -71,15 +87,7 @@ namespace EQMODTools.math
 			{
 				for(int j=minY; j < maxY; j++)
 				{
-					Color c=bitmap.GetPixel(i,j);
-					int value = c.R+c.G+c.B;
-					if( dark != null)
-					{
-						Color cdark=dark.GetPixel(i,j);
-						value -= cdark.R+cdark.G+cdark.B;
-						if( value <= 0 )
-							value = 0;
-					}
+					int value = pixelValue(bitmap,dark,i,j);
 					// Squaring the summed RGB value weights bright pixels more heavily.
 					value *= value;
 					m += value;
@@ -96,9 +104,7 @@ namespace EQMODTools.math
 			{
 				for(int j=minY; j < maxY; j++)
 				{
-					// Dark frame is not subtracted in this pass, only in the threshold pass.
-					Color c=bitmap.GetPixel(i,j);
-					int value = c.R+c.G+c.B;
+					int value = pixelValue(bitmap,dark,i,j);
 					value *= value;
 					if( value >= seuil )
 					{

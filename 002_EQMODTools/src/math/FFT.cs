@@ -72,14 +72,14 @@ namespace EQMODTools.math
 		}
 
 		/// <summary>
-		/// Fourier transform of n real-valued data points stored in data[1..n],
+		/// Fourier transform of 2n real-valued data points stored in data[1..2n],
 		/// or the inverse transform when isign is not 1.
 		/// </summary>
 		public static void realft(double[] data, int n, int isign)
 		{
 			double c1=0.5;
 			double c2;
-			// The inverse leaves results scaled by n/2; callers must divide.
+			// The inverse leaves results scaled by n; callers must divide.
 			double theta=Math.PI/(1.0*n);
 			if( isign == 1 )
 			{
@@ -98,7 +98,7 @@ namespace EQMODTools.math
 			double wi=wpi;
 			int n2p3=2*n+3;
 			double h1r;
-			for( int i=2; i < n/2; i++)
+			for( int i=2; i <= n/2; i++)
 			{
 				int i1=i+i-1;
 				int i2=1+i1;
@@ -113,7 +113,7 @@ namespace EQMODTools.math
 				data[i3]=h1r-wr*h2r+wi*h2i;
 				data[i4]=-h1i+wr*h2i+wi*h2r;
 				wtemp=wr;
-				wr=wtemp*wpr-wi*wpi*wr;
+				wr=wtemp*wpr-wi*wpi+wr;
 				wi=wi*wpr+wtemp*wpi+wi;
 			}
 			if( isign == 1 )
@@ -168,7 +168,7 @@ namespace EQMODTools.math
 			four1(dataFFT,data.Length,+1);
 			// Cutoff frequency is the inverse of the smoothing period: 0.2 gives 5 Hz.
 			double position = 1.0/smoothT;
-			for( int i=0; i < (data.Length-1); i++)
+			for( int i=0; i <= data.Length/2; i++)
 			{
 				// Frequency of bin i for length times deltaT total duration.
 				double f = 1.0*i/(data.Length*deltaT);
@@ -177,15 +177,15 @@ namespace EQMODTools.math
 				if( f > position )
 				{
 					// simplification : remove the two components (positive and negative)
-					dataFFT[i+1]=0;
-					dataFFT[i+2]=0;
+					dataFFT[2*i+1]=0;
+					dataFFT[2*i+2]=0;
 				}
 				// imaginary data
 				if( f > position && i>0 )
 				{
 					// Clears the mirrored negative-frequency bin so the output stays real.
-					dataFFT[2*data.Length+1-i]=0;
-					dataFFT[2*data.Length-i]=0;
+					dataFFT[2*data.Length+1-2*i]=0;
+					dataFFT[2*data.Length+2-2*i]=0;
 				}
 			}
 			// last point

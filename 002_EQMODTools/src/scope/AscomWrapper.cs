@@ -17,7 +17,12 @@ namespace EQMODTools.scope
 		{
 			// GetTypeFromProgID returns null for an unregistered ProgID, and CreateInstance then
 			// throws.
-			fType = System.Type.GetTypeFromProgID(typeName);
+			try {
+				fType = System.Type.GetTypeFromProgID(typeName);
+			} catch (NotImplementedException) {
+				// No COM (Mono): the class of that full name stands in for the driver.
+				fType = System.Type.GetType(typeName);
+			}
 			fWrappedObject=System.Activator.CreateInstance(fType);
 		}
 		protected void setProperty(string name, object[] value)

@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Runtime.InteropServices;
 using System.Runtime.InteropServices.ComTypes;
-using DirectShowLib;
 using EQMODTools.math;
 using System.Diagnostics; 
 

@@ -4,7 +4,6 @@ using Microsoft.Win32;
 using Microsoft.Win32.SafeHandles;
 using System.Runtime.InteropServices.ComTypes;
 using System.Windows.Forms;
-using DirectShowLib;
 using EQMODTools.scope;
 using EQMODTools.math;
 
