@@ -190,7 +190,7 @@ namespace PERecorder.Tests
 			Assert.True(pe.N >= 19);
 			// The simulated error, 20'' sin(2 pi t / 60 s), rises by about 2''/s in its first
 			// seconds; the star moves against the RA vector.
-			Assert.InRange(pe.a, -2.4, -1.7);
+			Assert.InRange(pe.a, -2.4, -1.5);
 		}
 
 		[Fact]

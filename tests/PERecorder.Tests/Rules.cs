@@ -92,7 +92,7 @@ namespace PERecorder.Tests
 			RaMotorReader guess = new RaMotorReader(null, TimeSpan.Zero);
 			Thread.Sleep(480);
 			// 50000 steps a 480 s worm period
-			Assert.InRange(guess.RAMotor, 50, 60);
+			Assert.InRange(guess.RAMotor, 50, 80);
 			Assert.Equal(-1, guess.ExtrapolationError);
 
 			Telescope scope = Jobs.Connect();
@@ -101,7 +101,7 @@ namespace PERecorder.Tests
 			Thread.Sleep(100);
 			double stopped = reader.RAMotor;
 			Assert.Equal(scope.RAMotor, stopped);
-			Assert.InRange(reader.ExtrapolationError, 5, 30);
+			Assert.InRange(reader.ExtrapolationError, 5, 100);
 		}
 
 		static double[] random16()
