@@ -23,7 +23,6 @@ namespace EQMODTools.video
 		int fNext;
 		int fWidth;
 		int fHeight;
-		int fStride;
 		PictureBox fPreview;
 
 		public Capture(PictureBox preview)
@@ -42,7 +41,6 @@ namespace EQMODTools.video
 			Bitmap first = new Bitmap(fFrames[0]);
 			fWidth = first.Width;
 			fHeight = first.Height;
-			fStride = 4 * fWidth;
 			show(first);
 		}
 
@@ -55,7 +53,7 @@ namespace EQMODTools.video
 		}
 
 		public int Stride {
-			get { return fStride; }
+			get { return 4 * fWidth; }
 		}
 
 		/// <summary>
@@ -66,7 +64,7 @@ namespace EQMODTools.video
 			Bitmap frame = new Bitmap(fFrames[fNext]);
 			fNext = (fNext + 1) % fFrames.Length;
 			BitmapData data = frame.LockBits(new Rectangle(0, 0, fWidth, fHeight), ImageLockMode.ReadOnly, PixelFormat.Format32bppRgb);
-			byte[] pixels = new byte[fStride * fHeight];
+			byte[] pixels = new byte[Stride * fHeight];
 			Marshal.Copy(data.Scan0, pixels, 0, pixels.Length);
 			frame.UnlockBits(data);
 			IntPtr buffer = Marshal.AllocCoTaskMem(pixels.Length);
