@@ -35,6 +35,7 @@ namespace PERecorder
 		{
 			Pen p = new Pen(Color.Red, 3);
 			e.Graphics.DrawLine(p, 10,10,50,50);
+			p.Dispose();
 			base.OnPaint(e);
 		}
 	}

@@ -75,9 +75,9 @@ namespace PERecorder.Tests
 
 		/// <summary>
 		/// 160x120 frames in a new folder: the first holds only a hot pixel, the others also a 3x3
-		/// star that starts at (20, 40) and moves (12, 5) pixels a frame.
+		/// star that starts at (20, 40) and moves (dx, dy) pixels a frame.
 		/// </summary>
-		internal static string DrawFrames(int stars)
+		internal static string DrawFrames(int stars, int dx, int dy)
 		{
 			string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
 			Directory.CreateDirectory(folder);
@@ -85,7 +85,7 @@ namespace PERecorder.Tests
 				using (Bitmap frame = new Bitmap(160, 120)) {
 					using (Graphics g = Graphics.FromImage(frame)) {
 						g.Clear(Color.Black);
-						if (k > 0) g.FillRectangle(Brushes.Gray, 19 + 12 * (k - 1), 39 + 5 * (k - 1), 3, 3);
+						if (k > 0) g.FillRectangle(Brushes.Gray, 19 + dx * (k - 1), 39 + dy * (k - 1), 3, 3);
 					}
 					frame.SetPixel(100, 100, Color.White);
 					frame.Save(Path.Combine(folder, "frame" + k.ToString("00") + ".png"));
@@ -115,7 +115,7 @@ namespace PERecorder.Tests
 			Environment.SetEnvironmentVariable("STUB_CAMERA_FRAMES", null);
 			control<Button>(form, "webcamButton").PerformClick();
 			Assert.Equal(Messages.nowebcam, status.Text);
-			Environment.SetEnvironmentVariable("STUB_CAMERA_FRAMES", DrawFrames(1));
+			Environment.SetEnvironmentVariable("STUB_CAMERA_FRAMES", DrawFrames(1, 12, 5));
 			control<Button>(form, "webcamButton").PerformClick();
 			Assert.Equal(new Size(160, 120), control<PictureBox>(form, "preview").Image.Size);
 			form.Close();
@@ -149,7 +149,7 @@ namespace PERecorder.Tests
 		[Fact]
 		public void WebcamDarkAndCalibrationFollowTheStarPastAHotPixel()
 		{
-			Environment.SetEnvironmentVariable("STUB_CAMERA_FRAMES", DrawFrames(12));
+			Environment.SetEnvironmentVariable("STUB_CAMERA_FRAMES", DrawFrames(12, 12, 5));
 			ApplicationState state = new ApplicationState();
 			state.Data.Scope = Connect();
 			state.Webcam = new Capture(new PictureBox());
@@ -158,6 +158,14 @@ namespace PERecorder.Tests
 			Assert.Equal(-12 / 13.0, state.Calibration.Nx, 1e-6);
 			Assert.Equal(-5 / 13.0, state.Calibration.Ny, 1e-6);
 			Assert.Equal(12, state.Calibration.ImageCount);
+
+			// a drift along the image height
+			Environment.SetEnvironmentVariable("STUB_CAMERA_FRAMES", DrawFrames(8, 0, 8));
+			state.Webcam = new Capture(new PictureBox());
+			state.TakeDark();
+			Run(state.Calibrate, null);
+			Assert.Equal(0, state.Calibration.Nx, 1e-6);
+			Assert.Equal(-1, state.Calibration.Ny, 1e-6);
 		}
 
 		string record(Telescope scope)
@@ -305,6 +313,14 @@ namespace PERecorder.Tests
 			// the first step of the curve, as PEC starts at its beginning
 			double slope = (curve.SmoothPe[1] - curve.SmoothPe[0]) / (curve.SmoothTimes[1] - curve.SmoothTimes[0]);
 			Assert.Equal(-slope, ApplyPEC(pecFile, true), 1e-9);
+
+			// on a mount that reports no worm period, that of the PEC file
+			Environment.SetEnvironmentVariable("STUB_MOUNT_WORM_PERIOD", "0");
+			try {
+				Assert.Equal(-slope, ApplyPEC(pecFile, true), 1e-9);
+			} finally {
+				Environment.SetEnvironmentVariable("STUB_MOUNT_WORM_PERIOD", null);
+			}
 		}
 	}
 }

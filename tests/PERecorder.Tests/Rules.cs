@@ -23,6 +23,21 @@ namespace PERecorder.Tests
 			return image;
 		}
 
+		/// <summary>
+		/// A 160x120 frame with a grey 3x3 star at (55, 59) and, where brightX is not 0, a white
+		/// one at (brightX, 59).
+		/// </summary>
+		static Bitmap field(int brightX)
+		{
+			Bitmap image = new Bitmap(160, 120);
+			using (Graphics g = Graphics.FromImage(image)) {
+				g.Clear(Color.Black);
+				g.FillRectangle(Brushes.Gray, 55, 59, 3, 3);
+				if (brightX != 0) g.FillRectangle(Brushes.White, brightX, 59, 3, 3);
+			}
+			return image;
+		}
+
 		[Fact]
 		public void CentroidFindsTheStarAndADarkRemovesAHotPixel()
 		{
@@ -44,6 +59,13 @@ namespace PERecorder.Tests
 
 			centroid.computeCentroid(0, dark, dark);
 			Assert.False(centroid.IsDefined);
+
+			// After the first frame the box is centred on the star: a brighter one 35 pixels to the
+			// right of it lies outside.
+			centroid = new Centroid();
+			centroid.computeCentroid(0, field(0), null);
+			centroid.computeCentroid(0, field(90), null);
+			Assert.Equal(56.5, centroid.X, 1e-9);
 		}
 
 		[Fact]
@@ -166,6 +188,7 @@ namespace PERecorder.Tests
 			Assert.Equal(45, new Angle(UniteAngulaire.Declinaison, 45.0).Value(), 1e-9);
 			Assert.Equal(-90, new Angle(UniteAngulaire.Longitude, 270.0).Value(), 1e-9);
 			Assert.Equal("-10d30m0s", new Angle(UniteAngulaire.Declinaison, -10, 30, 0).format());
+			Assert.Equal(0.5, new Angle(UniteAngulaire.Declinaison, 0, 30, 0).Value(), 1e-9);
 			Assert.Equal("1h2m3.5s", new Angle(UniteAngulaire.AscensionDroite, 1, 2, 3.5).format());
 		}
 

@@ -164,26 +164,34 @@ namespace PERecorder.nogui
 			List<Double> pPE = new List<Double>();
 			
 			StreamReader sr = new StreamReader(fPECFile);
-			// First line: start date, after the start-time prefix
-			String tLine = sr.ReadLine();
-			fStart =DateTime.Parse(tLine.Substring(PERecord.START_TIME_PREFIX.Length));
-			while (!sr.EndOfStream) {
-				tLine = sr.ReadLine();
-				// Comments and the worm-period line carry no data.
-				if (!tLine.StartsWith("#") && !tLine.StartsWith(PERecord.WORM_PERIOD_PREFIX)) {
-					// Each data line needs at least three space-separated numbers: time, motor
-					// position, and PE.
-					String[] values = tLine.Split(' ');
-					// time in seconds
-					Double time = Double.Parse(values[0]);
-					// Tick motor
-					Double motor = Double.Parse(values[1]);
-					// PE
-					Double PE = Double.Parse(values[2]);
-					ptimes.Add(time);pmotors.Add(motor); pPE.Add(PE);
+			try {
+				// First line: start date, after the start-time prefix
+				String tLine = sr.ReadLine();
+				fStart =DateTime.Parse(tLine.Substring(PERecord.START_TIME_PREFIX.Length));
+				while (!sr.EndOfStream) {
+					tLine = sr.ReadLine();
+					// The file's worm period stands in when the mount reports none.
+					if (tLine.StartsWith(PERecord.WORM_PERIOD_PREFIX) && fPeriod == 0) {
+						fPeriod = (long)Double.Parse(tLine.Substring(PERecord.WORM_PERIOD_PREFIX.Length));
+						EQ6_PERIOD = new TimeSpan(0,0,(int)fPeriod);
+					}
+					// Comments and the worm-period line carry no data.
+					if (!tLine.StartsWith("#") && !tLine.StartsWith(PERecord.WORM_PERIOD_PREFIX)) {
+						// Each data line needs at least three space-separated numbers: time, motor
+						// position, and PE.
+						String[] values = tLine.Split(' ');
+						// time in seconds
+						Double time = Double.Parse(values[0]);
+						// Tick motor
+						Double motor = Double.Parse(values[1]);
+						// PE
+						Double PE = Double.Parse(values[2]);
+						ptimes.Add(time);pmotors.Add(motor); pPE.Add(PE);
+					}
 				}
+			} finally {
+				sr.Close();
 			}
-			sr.Close();
 			
 			fTimes = ptimes.ToArray(); fMotors = pmotors.ToArray(); fPEValues=pPE.ToArray();
 		}

@@ -103,31 +103,34 @@ namespace PERecorder.nogui
 			StreamReader sr = new StreamReader(fileName);
 			
 			
-			while(!sr.EndOfStream)
-			{
-				string line = sr.ReadLine();
-				if (line.StartsWith(PERecord.START_TIME_PREFIX)) {
-					line = line.Substring(PERecord.START_TIME_PREFIX.Length);
-					// The start time stays at its default when the file has no start-time line.
-					fDtStart = DateTime.Parse(line);
-					Trace.WriteLine("start time of raw file : " + fDtStart.ToString());
-					
-				} else if (line.StartsWith(PERecord.WORM_PERIOD_PREFIX)) {
-					line = line.Substring(PERecord.WORM_PERIOD_PREFIX.Length);
-					fPeriod = Double.Parse(line);
-					MessageBox.Show("worm period = " + fPeriod);
-					
-				} else if (!line.StartsWith("#")) {
-					string[] t = line.Split('\t');
-					double time = Double.Parse(t[0]);
-					double motor = Double.Parse(t[1]);
-					double v = Double.Parse(t[2]);
-					fTimes.Add(time);
-					fMotors.Add(motor);
-					fPe.Add(v);
+			try {
+				while(!sr.EndOfStream)
+				{
+					string line = sr.ReadLine();
+					if (line.StartsWith(PERecord.START_TIME_PREFIX)) {
+						line = line.Substring(PERecord.START_TIME_PREFIX.Length);
+						// The start time stays at its default when the file has no start-time line.
+						fDtStart = DateTime.Parse(line);
+						Trace.WriteLine("start time of raw file : " + fDtStart.ToString());
+						
+					} else if (line.StartsWith(PERecord.WORM_PERIOD_PREFIX)) {
+						line = line.Substring(PERecord.WORM_PERIOD_PREFIX.Length);
+						fPeriod = Double.Parse(line);
+						MessageBox.Show("worm period = " + fPeriod);
+						
+					} else if (!line.StartsWith("#")) {
+						string[] t = line.Split('\t');
+						double time = Double.Parse(t[0]);
+						double motor = Double.Parse(t[1]);
+						double v = Double.Parse(t[2]);
+						fTimes.Add(time);
+						fMotors.Add(motor);
+						fPe.Add(v);
+					}
 				}
+			} finally {
+				sr.Close();
 			}
-			sr.Close();
 			// Drift is removed once, after all samples are read, so the fit covers the whole run.
 			removeDrift();
 		}
@@ -192,11 +195,10 @@ namespace PERecorder.nogui
 			t[0] = fTimes[0];
 			motor[0] = fMotors[0];
 			v[0] = fPe[0];
-			// The last grid point is the last recorded time, not t[0] + totalPecTime. So the final
-			// step can be longer than dt.
-			t[n-1] = fTimes[fTimes.Count - 1];
-			motor[n-1] = fMotors[fTimes.Count - 1];
-			v[n-1] = fPe[fTimes.Count - 1];
+			// The last grid point is t[0] + totalPecTime, so every step is dt.
+			t[n-1] = t[0] + totalPecTime;
+			motor[n-1] = functionMotor.value(t[n-1]);
+			v[n-1] = function.value(t[n-1]);
 			
 			for (int i=1; i< n-1; i++) {
 				t[i] = t[i-1] + dt;

@@ -16,7 +16,7 @@ namespace EQMODTools.Astro
 		public Angle(UniteAngulaire unit, int angle, int minute, double secondes)
 		{
 			double value = Math.Abs(angle)+minute/60.0+secondes/3600.0;
-			value *= Math.Sign(angle);
+			value *= angle<0 ? -1 : 1;
 			init(unit,value);
 		}
 
@@ -53,7 +53,7 @@ namespace EQMODTools.Astro
 				fValue += v2pi;
 			}
 			if ( fValue > v2pi ) { 
-				double p = Math.Floor(fValue/v2pi);
+				double p = Math.Ceiling(fValue/v2pi)-1;
 				fValue -= (p*v2pi);
 			}
 		}

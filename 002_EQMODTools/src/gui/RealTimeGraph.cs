@@ -110,6 +110,7 @@ namespace EQMODTools.gui
 			// The track is drawn only once there are two points: a red dash at the first point and
 			// a yellow cross at the latest.
 			if ( fRecordedPoints.Count < 2 ) {
+				pen.Dispose();
 				return;
 			}
 			P = fRecordedPoints[0];
@@ -118,6 +119,7 @@ namespace EQMODTools.gui
 			pen.Color = Color.Yellow;
 			e.Graphics.DrawLine(pen,P.X-BOXSIZE,P.Y,P.X+BOXSIZE,P.Y);
 			e.Graphics.DrawLine(pen,P.X,P.Y-BOXSIZE,P.X,P.Y+BOXSIZE);
+			pen.Dispose();
 		}	
 		/// <summary>
 		/// The head length is 10% of the shaft. The callers' vectors give shafts of about 28 px or

@@ -67,12 +67,11 @@ namespace EQMODTools.math
 			m_height= bitmap.Height;
 			if( m_BoxSize != -1)
 			{
-				// The box starts half a size before the centre but reaches a full size past it, so
-				// it is not centred.
+				// The box is centred on the last centre.
 				minX=(int)(cx - m_BoxSize*0.5);
-				maxX=(int)(cx + m_BoxSize);
+				maxX=(int)(cx + m_BoxSize*0.5);
 				minY=(int)(cy - m_BoxSize*0.5);
-				maxY=(int)(cy + m_BoxSize);
+				maxY=(int)(cy + m_BoxSize*0.5);
 				minX=Math.Max(0,minX);
 				maxX=Math.Min(bitmap.Width,maxX);
 				minY=Math.Max(0,minY);
@@ -134,8 +133,8 @@ namespace EQMODTools.math
 			}
 			if( m_BoxSize  >  m_MinBoxSize )
 			{
-				// Sets the box to zero, so the next branch always raises it to the minimum size.
-				m_BoxSize = 0;
+				// Halves the box, down to the minimum size.
+				m_BoxSize = m_BoxSize/2;
 				// reduce box size
 				if( m_BoxSize < m_MinBoxSize )
 				{

@@ -188,6 +188,8 @@ namespace EQMODTools.video
 			double DEC=0;
 			fCx=-1;
 			fCy=-1;
+			fStatus=STATUS_OK;
+			fStatusMessage="";
 			// Near the pole RA drift is about cos(dec) times sidereal, too small to measure.
 			if( fScope != null && Math.Abs(fScope.Declination)>85)
 			{
@@ -248,16 +250,18 @@ namespace EQMODTools.video
 				fCorr = 0;
 				return;
 			}
-			if( regression.Failed )
+			// Equal x alone is a drift along the image height; only a star that did not move gives
+			// no direction.
+			if( regression.Failed && regression.Vy==0 )
 			{
 				fCorr=0;
 				return;
 			}
-			double a=regression.a;
-			
-			// Unit vector along the fitted line y = a x + b.
-			fNx=1.0/Math.Sqrt(1+a*a);
-			fNy=a/Math.Sqrt(1+a*a);
+			// Unit vector along the principal axis of the points, which holds whichever image axis
+			// the drift runs along.
+			double angle=0.5*Math.Atan2(2*regression.Cov,regression.Vx-regression.Vy);
+			fNx=Math.Cos(angle);
+			fNy=Math.Sin(angle);
 			// The sign is flipped so the vector points against the observed drift.
 			if( fNx*(X[N-1]-X[0])+fNy*(Y[N-1]-Y[0])>=0)
 			{
