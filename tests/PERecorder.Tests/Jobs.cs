@@ -264,7 +264,8 @@ namespace PERecorder.Tests
 			using (StreamWriter raw = new StreamWriter(rawFile)) {
 				raw.WriteLine("# EQMOD PERecorder test");
 				raw.WriteLine(PERecord.START_TIME_PREFIX + new DateTime(2026, 12, 1, 22, 0, 0));
-				for (int t = 0; t <= 1440; t++) {
+				// from half a second before 0 s, where PEC starts, as the table's ends fail
+				for (double t = -0.5; t <= 1440; t++) {
 					double pe = 5 * Math.Cos(2 * Math.PI * t / 480) + 0.01 * t + 2 + Math.Cos(2 * Math.PI * t / 8);
 					raw.WriteLine(t + "\t" + (t * 50000.0 / 480) + "\t" + pe + "\t0\t0");
 				}
