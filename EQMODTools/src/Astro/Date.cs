@@ -90,11 +90,11 @@ namespace EQMODTools.Astro
 			// in .5.
 			fJulian   = Math.Floor(365.25 * y) + Math.Floor(30.6001 * (m+1)) + day + 1720994.5;
 			
-			double ttt = year + month/100.0 + day /10000.0;
+			double decimalDate = year + month/100.0 + day /10000.0;
 			
 			// Encodes the date as yyyy.mmdd so the Gregorian correction B applies only after 15
 			// October 1582.
-			if(ttt > 1582.1015) 
+			if(decimalDate > 1582.1015) 
 				fJulian = fJulian +  B;
 			
 			

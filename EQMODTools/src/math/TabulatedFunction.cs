@@ -42,21 +42,21 @@ namespace EQMODTools.math
 			{
 				throw new ArgumentOutOfRangeException();
 			}
-			int ju=0;
-			int jl=fX.Length-1;
-			while( jl - ju > 1 )
+			int jl=0;
+			int ju=fX.Length-1;
+			while( ju - jl > 1 )
 			{
 				int jm=(jl + ju) / 2;
 				if( x > fX[jm] )
 				{
-					ju = jm;
+					jl = jm;
 				}
 				else
 				{
-					jl = jm;
+					ju = jm;
 				}
 			}
-			return ju;
+			return jl;
 		}
 		public double value(double x)
 		{

@@ -40,11 +40,11 @@ namespace EQMODTools.video
         	double r = pe_max*Math.Sin(2*Math.PI*t/pe_period);
         	//arcsec
         	r *= fCosPhi; 
-        	double corr_dish_angle = fScopeSimulator.CameraAngle;
+        	double cameraAngle = fScopeSimulator.CameraAngle;
         	// Centred on (320, 240), the middle of the fixed 640x480 frame, and turned by
         	// CameraAngle in degrees.
-        	fX = 320 + r*Math.Cos(corr_dish_angle/180*Math.PI)/scale;
-        	fY = 240 + r*Math.Sin(corr_dish_angle/180*Math.PI)/scale;
+        	fX = 320 + r*Math.Cos(cameraAngle/180*Math.PI)/scale;
+        	fY = 240 + r*Math.Sin(cameraAngle/180*Math.PI)/scale;
         }
         
         public bool isCentroidNearBorder(int margin) {

@@ -269,7 +269,7 @@ namespace EQMODTools.video
 				fNy=-fNy;
 			}
 			// Uses the Declination property set by the caller, not the mount's reading.
-			double coscos=Math.Cos(fDeclination/180.0*Math.PI);
+			double cosDeclination=Math.Cos(fDeclination/180.0*Math.PI);
 			Average scaleEstimation = new Average();
 			// Every pair of frames gives a scale estimate; N frames give N(N-1)/2 values,
 			// averaged.
@@ -277,14 +277,14 @@ namespace EQMODTools.video
 			{
 				for( int j=i+1; j < X.Count; j++)
 				{
-					double deltaX2=(X[j]-X[i])*(X[j]-X[i])+(Y[j]-Y[i])*(Y[j]-Y[i]);
+					double distance2=(X[j]-X[i])*(X[j]-X[i])+(Y[j]-Y[i])*(Y[j]-Y[i]);
 					double deltaT=(ticks[j]-ticks[i]).TotalSeconds;
-					double PixelSDT = Math.Sqrt(deltaX2) / deltaT;
+					double pixelSpeed = Math.Sqrt(distance2) / deltaT;
 					// square root projection provides the total "arc seconds apparent move per second of time"		
 					// corrected from declination to get real sky arc seconds
-					double scaleEstimate1=Telescope.SID_RATE/PixelSDT * coscos;
-					System.Diagnostics.Trace.WriteLine("temp scale="+scaleEstimate1);
-					scaleEstimation.addValue(scaleEstimate1);
+					double scaleEstimate=Telescope.SID_RATE/pixelSpeed * cosDeclination;
+					System.Diagnostics.Trace.WriteLine("temp scale="+scaleEstimate);
+					scaleEstimation.addValue(scaleEstimate);
 				}
 			}
 			fScale=scaleEstimation.Value;

@@ -148,8 +148,8 @@ namespace PERecorder.nogui
 		/// Returns the negated slope of the error curve. In motor mode the slope is per step and is
 		/// scaled by steps per period over the period.
 		/// </summary>
-		Double correction_speed(TabulatedFunction pecCurve, Double motor) {
-			Double slope = pecCurve.slope(motor);
+		Double correction_speed(TabulatedFunction pecCurve, Double position) {
+			Double slope = pecCurve.slope(position);
 			if (!fTimeMode) {
 				slope *= (double)MOTOR_PER_PERIOD / fPeriod;
 			}

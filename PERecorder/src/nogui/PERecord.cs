@@ -158,14 +158,14 @@ namespace PERecorder.nogui {
 					// pixels until it is scaled below.
 					Double PE = (centroidFetcher.X()-x0)*fCalibration.Nx+(centroidFetcher.Y()-y0)*fCalibration.Ny;
 
-					Double PEC = (centroidFetcher.X()-x0)*fCalibration.DecNx+(centroidFetcher.Y()-y0)*fCalibration.DecNy;
+					Double decError = (centroidFetcher.X()-x0)*fCalibration.DecNx+(centroidFetcher.Y()-y0)*fCalibration.DecNy;
 
 					// Converts to arcseconds using Scale, then divides by cos(dec) so drift near the
 					// pole is not underestimated.
 					PE = PE*fCalibration.Scale/fCosPhi;
-					PEC = PEC*fCalibration.Scale;
+					decError = decError*fCalibration.Scale;
 				
-					// Report PE/PEC
+					// Report PE
 					m_pe = PE;m_cx = centroidFetcher.X(); m_cy = centroidFetcher.Y();
 
 					worker.ReportProgress(REPORT_PE);
@@ -175,7 +175,7 @@ namespace PERecorder.nogui {
 					fTimes.Add(totalDuration.TotalSeconds);
 					fMotors.Add(motor);
 					// Record raw data
-					peData.WriteLine(totalDuration.TotalSeconds+"\t"+motor+"\t"+PE+"\t"+PEC+"\t"+decMotor);	
+					peData.WriteLine(totalDuration.TotalSeconds+"\t"+motor+"\t"+PE+"\t"+decError+"\t"+decMotor);	
 
 					// Flushes every 50 samples so a crash loses at most about that many lines.
 					if (nb%50==0)
