@@ -31,8 +31,7 @@ namespace EQMODTools.Astro
 		/// </summary>
 		private void init(UniteAngulaire unit, double value)
 		{
-			UniteAngulaire ua = unit;
-			if ( ua == UniteAngulaire.AscensionDroite )
+			if ( unit == UniteAngulaire.AscensionDroite )
 			{
 				value *= 15.0;
 			}
@@ -151,20 +150,17 @@ namespace EQMODTools.Astro
 		/// </summary>
 		public static Angle operator +(Angle a, Angle b)    
 		{ 
-			Angle sum = new Angle(a.Unite(), a.Value()+b.Value());
-			return sum; 
+			return new Angle(a.Unite(), a.Value()+b.Value());
 		}
 		
 		public static Angle operator - (Angle a, Angle b)    
 		{ 
-			Angle diff = new Angle(a.Unite(), a.Value()-b.Value());
-			return diff; 
+			return new Angle(a.Unite(), a.Value()-b.Value());
 		}
 		
 		public static Angle operator *(double a, Angle b)    
 		{ 
-			Angle prod = new Angle(b.Unite(), a*b.Value());
-			return prod;
+			return new Angle(b.Unite(), a*b.Value());
 		}	
 	}
 }

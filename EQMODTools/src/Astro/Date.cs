@@ -43,7 +43,7 @@ namespace EQMODTools.Astro
 			// fHour is set before init so fT0 can strip the time of day.
 			fHour = hour + min/60.0 + sec/3600.0;
 			
-			double dd = (double)day + fHour/24.0;
+			double dd = day + fHour/24.0;
 			
 			init(year, month, dd);
 		}
@@ -120,8 +120,7 @@ namespace EQMODTools.Astro
 			double tsmg = 6.6460656 + 2400.051262 * fT0 + 0.00002581 * fT0 * fT0;
 			tsmg = tsmg + fHour * 1.002737908;
 			
-			Angle tsmg_rad = new Angle(UniteAngulaire.AscensionDroite, tsmg);
-			return tsmg_rad;
+			return new Angle(UniteAngulaire.AscensionDroite, tsmg);
 		}
 		
 		
@@ -131,8 +130,7 @@ namespace EQMODTools.Astro
 			Angle tsmg = TSMG();
 			
 			// Longitude is subtracted, so east longitudes must be negative in Position.
-			Angle tsml = tsmg -  new Angle(UniteAngulaire.AscensionDroite, p.Longitude().HourValue());
-			return tsml;
+			return tsmg -  new Angle(UniteAngulaire.AscensionDroite, p.Longitude().HourValue());
 		}
 		
 		

@@ -74,8 +74,7 @@ namespace EQMODTools.gui
 		{
 			int X = (int)Math.Round(x/fWebCamWidth*Width);
 			int Y = (int)Math.Round(y/fWebCamHeight*Height);
-			Point P = new Point(X,Height-Y);
-			return P;
+			return new Point(X,Height-Y);
 		}
 
 		protected override void OnPaint(PaintEventArgs e)

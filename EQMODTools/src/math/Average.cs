@@ -25,8 +25,7 @@ namespace EQMODTools.math
         {
             get
             {
-            	double moy = m_sommeX/m_number;
-            	return moy;
+            	return m_sommeX/m_number;
             }
         }
 

@@ -90,7 +90,7 @@ namespace EQMODTools.math
 					// Squaring the summed RGB value weights bright pixels more heavily.
 					value *= value;
 					m += value;
-					imMax = Math.Max((double)value,imMax);
+					imMax = Math.Max(value,imMax);
 				}
 			}
 			// seuil

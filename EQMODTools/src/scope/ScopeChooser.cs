@@ -15,8 +15,7 @@ namespace EQMODTools.scope
 		/// Shows the chooser with defaultId preselected and returns the chosen driver id.
 		/// </summary>
 		public string choose(string defaultId) {
-			String chosen = (String)this.invokeMethod("Choose",new object[] { defaultId } );
-			return chosen;
+			return (String)this.invokeMethod("Choose",new object[] { defaultId } );
 		}
 	}
 }

@@ -103,10 +103,7 @@ namespace EQMODTools.scope
 		}
 		public void SlewToCoordinates(double RA, double DEC)
 		{
-			object[] param=new object[2];
-			param[0]=RA;
-			param[1]=DEC;
-			invokeMethod("SlewToCoordinates",param);
+			invokeMethod("SlewToCoordinates",new object[]{RA,DEC});
 		}
 		public void MoveAxis(int axis, double rate)
 		{

@@ -207,7 +207,6 @@ namespace PERecorder.nogui
 			}
 			FFT.smooth(v, dt, smoothScale);
 			
-			double dOrigin = 0;
 			// One output point per whole time unit. Example: 1440 units gives 1440 points spaced
 			// 1.0 apart.
 			int nSmooth = (int)Math.Floor(totalPecTime);
@@ -220,7 +219,7 @@ namespace PERecorder.nogui
 			TabulatedFunction smoothFunctionMotor = new TabulatedFunction(t, motor);
 			
 			for (int i=0; i<nSmooth; i++) {
-				fPec_Times[i] = t[0] + dOrigin + dt * i;
+				fPec_Times[i] = t[0] + dt * i;
 				fPec_Values[i] = smoothFunction.value(fPec_Times[i]);
 				fPec_Motors[i] = smoothFunctionMotor.value(fPec_Times[i]);
 			}
