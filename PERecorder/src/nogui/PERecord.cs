@@ -66,7 +66,7 @@ namespace PERecorder.nogui {
 		
 		
 		// direct return
-		public static int READ_ERROR = 1<<24;
+		public static int READ_ERROR = RaMotorReader.READ_ERROR;
 
 		// Last values reported
 		Double m_pe; Double m_cx;Double m_cy;
