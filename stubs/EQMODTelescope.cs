@@ -56,7 +56,7 @@ namespace EQMOD
 			set { fConnected = value; }
 		}
 
-		public bool tracking {
+		public bool Tracking {
 			get { return fTracking; }
 			set { count(); fTracking = value; }
 		}

@@ -49,11 +49,11 @@ namespace EQMODTools.scope
 		{
 			get
 			{
-				return (bool) getProperty("tracking");
+				return (bool) getProperty("Tracking");
 			}
 			set
 			{
-				setProperty("tracking",new object[]{value});
+				setProperty("Tracking",new object[]{value});
 			}
 		}
 		public bool CanSetRightAscensionRate
